@@ -33,9 +33,30 @@ namespace UnityEngine
     public class GameObject : Object
     {
         public bool activeSelf { get; private set; } = true;
+        public Transform transform { get; } = new Transform ();
 
         public void SetActive (bool value) {
             activeSelf = value;
+        }
+    }
+
+    public class Transform
+    {
+        public Vector3 position;
+    }
+
+    public struct Vector3
+    {
+        public float x, y, z;
+
+        public Vector3 (float x, float y, float z) {
+            this.x = x;
+            this.y = y;
+            this.z = z;
+        }
+
+        public override string ToString () {
+            return "(" + x + ", " + y + ", " + z + ")";
         }
     }
 
