@@ -13,7 +13,7 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        public static string gameId = "";
+        public static string gameId;
         public static bool isInitialized;
         // How the player ends the shows that follow; only a test sets another.
         public static ShowResult playerResult = ShowResult.Finished;
@@ -22,21 +22,13 @@ namespace UnityEngine.Advertisements
             isInitialized = true;
         }
 
-        public static bool IsReady () {
+        public static bool IsReady (string placementId = null) {
             return isInitialized;
         }
 
-        public static bool IsReady (string placementId) {
-            return isInitialized;
-        }
-
-        public static void Show (string placementId) {
-            Show (placementId, new ShowOptions ());
-        }
-
-        public static void Show (string placementId, ShowOptions options) {
+        public static void Show (string placementId, ShowOptions options = null) {
             Debug.Log ("Ad " + placementId + " shown: " + playerResult);
-            options.resultCallback?.Invoke (playerResult);
+            options?.resultCallback?.Invoke (playerResult);
         }
     }
 }

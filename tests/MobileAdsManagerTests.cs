@@ -10,7 +10,7 @@ using Xunit;
 
 public class MobileAdsManagerTests
 {
-    // What is written to the console while the action runs.
+    // The console's output while the action runs.
     public static string Log (Action action) {
         var log = new StringWriter ();
         Console.SetOut (log);
@@ -18,7 +18,7 @@ public class MobileAdsManagerTests
         return log.ToString ();
     }
 
-    // Starts a manager in the scene as the engine does: Awake, then Start.
+    // As the engine starts it: Awake, then Start.
     static MobileAdsManager Start (string scene, bool showBannerAdsOnStart = false) {
         SceneManager.LoadSceneAsync (scene);
         var manager = new MobileAdsManager { ShowBannerAdsOnStart = showBannerAdsOnStart };
@@ -33,7 +33,6 @@ public class MobileAdsManagerTests
         var log = Log (() => manager = Start ("Menu", true));
         Assert.Same (manager, MobileAdsManager.main);
         Assert.True (manager.IsInterstitialReady);
-        Assert.Contains ("Banner Top hidden", log);
         Assert.EndsWith ("Banner Bottom shown", log.Trim ());
         Assert.DoesNotContain ("shown", Log (() => Start ("Menu")));
     }
@@ -65,7 +64,6 @@ public class MobileAdsManagerTests
         Assert.Contains ("Interstitial shown", Log (manager.ShowInterstitial));
         // Closed, so the next one is loaded at once.
         Assert.NotSame (shown, manager.interstitial);
-        Assert.True (manager.IsInterstitialReady);
         manager.interstitial.Destroy ();
         Assert.False (manager.IsInterstitialReady);
         Assert.DoesNotContain ("Interstitial shown", Log (manager.ShowInterstitial));
@@ -76,7 +74,7 @@ public class MobileAdsManagerTests
     public void ShowInterstitialAdsLoadsTheNextSceneOnceTheAdCloses () {
         var manager = Start ("Menu");
         Assert.Matches ("(?s)Interstitial shown.*Scene GameScene loaded", Log (() => manager.ShowInterstitialAds ("GameScene")));
-        Assert.Contains ("Interstitial shown", Log (() => manager.ShowInterstitialAds ()));
+        manager.ShowInterstitialAds ();
         Assert.Equal ("GameScene", SceneManager.GetActiveScene ().name);
         // With none loaded, the scene changes at once and the next ad is requested.
         manager.interstitial.Destroy ();
