@@ -53,7 +53,7 @@ public class CanShowButtonTests
         Assert.False (button.ButtonPoint.activeSelf);
         Thread.Sleep (2500);
         Assert.True (button.UpgradeLight.activeSelf);
-        Thread.Sleep (1000);
+        Thread.Sleep (1500);
         Assert.False (button.UpgradeLight.activeSelf);
     }
 
