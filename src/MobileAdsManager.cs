@@ -140,10 +140,12 @@ public class MobileAdsManager : MonoBehaviour
     {
 		if (bannerViewTop != null) {
 			bannerViewTop.Destroy();
+			bannerViewTop = null;
 		}
 
 		if (bannerViewDown != null) {
 			bannerViewDown.Destroy();
+			bannerViewDown = null;
 		}
     }
     #endregion
